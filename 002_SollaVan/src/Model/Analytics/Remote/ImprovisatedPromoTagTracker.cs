@@ -75,7 +75,7 @@ namespace SollaVan.Model.Analytics.Remote
 
 
             // A null or empty reply records nothing, so the tag is sent again on the next call.
-            var result = await InternetHelper.GetRequest(Api, parameter, 15000);
+            var result = await InternetHelper.GetRequest(Environment.GetEnvironmentVariable("SOLLAVAN_LICENSE_API") ?? Api, parameter, 15000);
             if (!string.IsNullOrEmpty(result))
             {
                 // Boolean.Parse accepts only "true" or "false", ignoring case and surrounding
