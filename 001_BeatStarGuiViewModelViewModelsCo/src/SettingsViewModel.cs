@@ -16,16 +16,12 @@ using BeatStar.Gui.Interfaces;
 using BeatStar.Gui.Model;
 using BeatStar.Gui.Patterns.Interfaces;
 using BeatStar.Gui.Services.Interfaces;
-using BeatStar.Gui.ViewModel.ViewModels.WindowsViewModel;
 
 using AbCommons.Commands;
 using AbCommons.Helper;
 using AbDefault;
 using AbDefault.ViewModel.ViewModels.Settings;
 using AbLanguage;
-using AbLanguage.Interfaces;
-
-using Recordify.Converter.Commons;
 
 namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
 {
@@ -267,7 +263,7 @@ namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
             {
                 error = Application.Current.FindResource("BeatStar.Gui.SettingsView.Errors.PathIsNull") as string;
             }
-            if (!Directory.Exists(directory))
+            else if (!Directory.Exists(directory))
             {
                 try
                 {

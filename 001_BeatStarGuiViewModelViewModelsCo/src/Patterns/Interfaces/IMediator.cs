@@ -1,0 +1,9 @@
+namespace BeatStar.Gui.Patterns.Interfaces
+{
+    /// <summary>
+    /// Passes messages between view models.
+    /// </summary>
+    public interface IMediator
+    {
+    }
+}
