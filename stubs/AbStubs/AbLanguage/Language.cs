@@ -10,7 +10,7 @@ namespace AbLanguage
             SelectedLanguage = new LanguageItem { CultureInfo = cultureInfo };
         }
 
-        public LanguageItem SelectedLanguage { get; set; }
+        public LanguageItem SelectedLanguage { get; }
     }
 
     public class LanguageItem
