@@ -15,6 +15,8 @@ namespace BeatStar.Gui.Model
 
         private static readonly object LockObject = new object();
 
+        private const string FileName = "settings.xml";
+
         public string LibraryPath { get; set; }
 
         public string CachePath { get; set; }
@@ -29,10 +31,11 @@ namespace BeatStar.Gui.Model
         /// </summary>
         public static Settings Load()
         {
-            var path = Path.Combine(Folder, "settings.xml");
+            var folder = Folder;
+            var path = Path.Combine(folder, FileName);
             if (!File.Exists(path))
             {
-                return new Settings { LibraryPath = Path.Combine(Folder, "Library"), CachePath = Path.Combine(Folder, "Cache") };
+                return new Settings { LibraryPath = Path.Combine(folder, "Library"), CachePath = Path.Combine(folder, "Cache") };
             }
 
             using (var stream = File.OpenRead(path))
@@ -49,7 +52,7 @@ namespace BeatStar.Gui.Model
         {
             lock (LockObject)
             {
-                using (var stream = File.Create(Path.Combine(Folder, "settings.xml")))
+                using (var stream = File.Create(Path.Combine(Folder, FileName)))
                 {
                     Serializer.Serialize(stream, this);
                 }
