@@ -42,6 +42,8 @@ namespace SollaVan.Tests
             SollaVanFacade.Compose(info, "user@example.org", null, language, new ConsoleLog());
             SollaVanFacade.Identify("user@example.org");
             Assert.Contains("Analytics: user@example.org", console.ToString());
+            SollaVanFacade.Identify("{user}@example.org");
+            Assert.Contains("Analytics: {user}@example.org", console.ToString());
 
             var infoFile = Path.Combine(ApplicationPathHelper.GetApplicationLocalAppDataPath(info), "info.file");
             try

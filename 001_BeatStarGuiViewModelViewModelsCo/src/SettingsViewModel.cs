@@ -120,7 +120,10 @@ namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
         /// <summary>
         /// True while any property holds at least one error.
         /// </summary>
-        public bool HasErrors => _errors.Values.FirstOrDefault(l => l.Count > 0) != null;
+        public bool HasErrors
+        {
+            get { lock (_lock) { return _errors.Values.FirstOrDefault(l => l.Count > 0) != null; } }
+        }
 
         private void SelectLibraryFolder(object obj)
         {
@@ -151,9 +154,12 @@ namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
         {
             var list = new List<string>();
             // For a property that has not been validated yet, TryGetValue sets the out value to
-            // null, so null is returned.
-            _errors.TryGetValue(propertyName, out list);
-            return list;
+            // null, so null is returned. Otherwise a copy is returned, taken under the validation lock.
+            lock (_lock)
+            {
+                _errors.TryGetValue(propertyName, out list);
+                return list?.ToList();
+            }
         }
 
         public void RaiseErrorsChanged(string propertyName)
@@ -189,8 +195,8 @@ namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
                 }
                 else
                 {
-                    // The list stored for a property is reused and cleared, so a list already
-                    // returned by GetErrors changes with the next run.
+                    // The list stored for a property is reused and cleared; GetErrors hands out
+                    // copies, so a list it returned earlier keeps its errors.
                     list.Clear();
                 }
 

@@ -76,7 +76,7 @@ namespace SollaVan
 
         public static string AnalyticsFormatter(string message)
         {
-            return String.Format("Analytics: " + message);
+            return String.Format("Analytics: {0}", message);
         }
 
         /// <summary>
