@@ -22,14 +22,6 @@ namespace SollaVan
         private static AppInformation _appInformation;
 
         private static IAnalyticsManager _analyticsManager;
-        private static object Obj
-        {
-            get
-            {
-                return LockObject;
-            }
-        }
-
         private static readonly object LockObject = new object();
 
         public static bool IsComposed { get; private set; } = false;
@@ -43,7 +35,7 @@ namespace SollaVan
         {
             // The lock lets only one Compose call set the fields. Later calls return early without
             // checking their arguments.
-            lock (Obj)
+            lock (LockObject)
             {
                 if (IsComposed) return;
                 // Arguments are checked one at a time, and each field is assigned as its check
