@@ -152,7 +152,7 @@ namespace BeatStar.Gui.ViewModel.ViewModels.ContentViewModels
 
         public IEnumerable GetErrors(string propertyName)
         {
-            var list = new List<string>();
+            List<string> list;
             // For a property that has not been validated yet, TryGetValue sets the out value to
             // null, so null is returned. Otherwise a copy is returned, taken under the validation lock.
             lock (_lock)
